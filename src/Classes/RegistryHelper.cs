@@ -57,6 +57,29 @@ namespace AntiSpy.Classes
         }
 
         /// <summary>
+        /// return whether the registry key exists.
+        /// </summary>
+        /// <param name="registryPath"></param>
+        /// <param name="bIsHkcu"></param>
+        /// <returns>
+        /// True - the key is there
+        /// False - the key is not there or could not be opened
+        /// </returns>
+        public static bool KeyExists(string registryPath, bool bIsHkcu)
+        {
+            try
+            {
+                RegistryKey registrySoftwareKey = bIsHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64).OpenSubKey(registryPath) :
+                    RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(registryPath);
+                return registrySoftwareKey != null;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// return the value of a deny/allow registry key.
         /// </summary>
         /// <param name="registryPath"></param>
