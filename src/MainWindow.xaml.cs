@@ -208,8 +208,8 @@ namespace AntiSpy
                 if (bConfirmResult)
                     bResult = SetDefaultSettings();
             }
-            // The apply methods always return true, so the overlay appears whenever the user
-            // confirmed.
+            // The apply methods return false when any setting could not be saved, so the overlay
+            // appears only when the user confirmed and every setting was applied.
             if(bResult)
                 this.BlurGrid.Visibility = Visibility.Visible;
         }
@@ -236,7 +236,8 @@ namespace AntiSpy
         }
 
         /// <summary>
-        /// Each item is saved on its own; a failing item is skipped and the rest still apply.
+        /// Each item is saved on its own; a failing item is skipped, the rest still apply and the
+        /// result is false.
         /// </summary>
         private bool SetRecommendSettings()
         {
@@ -249,7 +250,7 @@ namespace AntiSpy
                     spyItem.Value = spyItem.OptimalValue;
                     spyItem.Save();
                 }
-                catch (Exception) { }
+                catch (Exception) { result = false; }
             }
             return result;
         }
@@ -266,7 +267,7 @@ namespace AntiSpy
                     spyItem.Value = false;
                     spyItem.Save();
                 }
-                catch (Exception) { }
+                catch (Exception) { result = false; }
             }
             return result;
         }
@@ -283,7 +284,7 @@ namespace AntiSpy
                     spyItem.Value = true;
                     spyItem.Save();
                 }
-                catch (Exception) { }
+                catch (Exception) { result = false; }
             }
             return result;
         }

@@ -25,27 +25,28 @@ namespace AntiSpy.Classes
         {
             try
             {
-                RegistryKey registrySoftwareKey = bIsHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser,RegistryView.Registry64).OpenSubKey(registryPath) :
-                    RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(registryPath);
-
-                // A missing key counts as never set and returns the default as 1 or 0.
-                if (registrySoftwareKey == null)
-                    return bDefaultValue ? 1 : 0;
-
-                var regObject = registrySoftwareKey.GetValue(sValueName, bDefaultValue ? 1 : 0);
-                // DWORD values come back as int and are returned as stored, so a value like 2
-                // passes through unchanged.
-                if (regObject is int)
-                    return (int)regObject;
-                else
+                using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bIsHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey registrySoftwareKey = registryBaseKey.OpenSubKey(registryPath))
                 {
-                    var str = regObject as string;
-                    // String values: only "false", in any case, maps to 0; every other string,
-                    // including empty, maps to 1.
-                    if (str != null)
-                        return str.ToLower().Equals("false") ? 0 : 1;
-                    else
+                    // A missing key counts as never set and returns the default as 1 or 0.
+                    if (registrySoftwareKey == null)
                         return bDefaultValue ? 1 : 0;
+
+                    var regObject = registrySoftwareKey.GetValue(sValueName, bDefaultValue ? 1 : 0);
+                    // DWORD values come back as int and are returned as stored, so a value like 2
+                    // passes through unchanged.
+                    if (regObject is int)
+                        return (int)regObject;
+                    else
+                    {
+                        var str = regObject as string;
+                        // String values: only "false", in any case, maps to 0; every other string,
+                        // including empty, maps to 1.
+                        if (str != null)
+                            return str.ToLower().Equals("false") ? 0 : 1;
+                        else
+                            return bDefaultValue ? 1 : 0;
+                    }
                 }
             }
             catch
@@ -69,9 +70,11 @@ namespace AntiSpy.Classes
         {
             try
             {
-                RegistryKey registrySoftwareKey = bIsHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64).OpenSubKey(registryPath) :
-                    RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(registryPath);
-                return registrySoftwareKey != null;
+                using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bIsHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey registrySoftwareKey = registryBaseKey.OpenSubKey(registryPath))
+                {
+                    return registrySoftwareKey != null;
+                }
             }
             catch
             {
@@ -93,19 +96,20 @@ namespace AntiSpy.Classes
         {
             try
             {
-                RegistryKey registrySoftwareKey = bisHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64).OpenSubKey(registryPath) :
-                    RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(registryPath);
+                using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bisHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey registrySoftwareKey = registryBaseKey.OpenSubKey(registryPath))
+                {
+                    var sDefault = bDefaultValue ? "Allow" : "Deny";
+                    if (registrySoftwareKey == null)
+                        return sDefault;
 
-                var sDefault = bDefaultValue ? "Allow" : "Deny";
-                if (registrySoftwareKey == null)
-                    return sDefault;
-
-                // A value stored as a non-string type also falls back to the default.
-                var sValue = registrySoftwareKey.GetValue(sValueName, sDefault) as string;
-                if (sValue != null)
-                    return sValue;
-                else
-                    return sDefault;
+                    // A value stored as a non-string type also falls back to the default.
+                    var sValue = registrySoftwareKey.GetValue(sValueName, sDefault) as string;
+                    if (sValue != null)
+                        return sValue;
+                    else
+                        return sDefault;
+                }
             }
             catch
             {
@@ -124,16 +128,18 @@ namespace AntiSpy.Classes
         {
             // CreateSubKey opens or creates the path with write access; on HKLM this needs
             // elevation and otherwise throws, outside the try below.
-            RegistryKey registrySoftwareKey = bIsHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64).CreateSubKey(registryPath) :
-                RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).CreateSubKey(registryPath);
-            if (registrySoftwareKey != null)
+            using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bIsHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+            using (RegistryKey registrySoftwareKey = registryBaseKey.CreateSubKey(registryPath))
             {
-                try
+                if (registrySoftwareKey != null)
                 {
-                    // Written as a DWORD because the argument is an int.
-                    registrySoftwareKey.SetValue(sValueName, nValue);
+                    try
+                    {
+                        // Written as a DWORD because the argument is an int.
+                        registrySoftwareKey.SetValue(sValueName, nValue);
+                    }
+                    catch (Exception) { }
                 }
-                catch (Exception) { }
             }
         }
 
@@ -147,15 +153,17 @@ namespace AntiSpy.Classes
         public static void SetDenyAllowValue(string registryPath, string sValueName, bool bValue, bool bIsHkcu)
         {
             var sValue = bValue ? "Allow" : "Deny";
-            RegistryKey registrySoftwareKey = bIsHkcu ? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64).CreateSubKey(registryPath) :
-                RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).CreateSubKey(registryPath);
-            if (registrySoftwareKey != null)
+            using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bIsHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+            using (RegistryKey registrySoftwareKey = registryBaseKey.CreateSubKey(registryPath))
             {
-                try
+                if (registrySoftwareKey != null)
                 {
-                    registrySoftwareKey.SetValue(sValueName, sValue);
+                    try
+                    {
+                        registrySoftwareKey.SetValue(sValueName, sValue);
+                    }
+                    catch (Exception) { }
                 }
-                catch (Exception) { }
             }
         }
 
@@ -168,10 +176,12 @@ namespace AntiSpy.Classes
         public static void SetGUID_Value(string registryPath, string sValueName, string sValue)
         {
             // Opened writable without creating it, so a missing key is silently skipped.
-            RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(registryPath, true);
-            if (registryKey != null)
+            using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(registryPath, true))
             {
-                registryKey.SetValue(sValueName, sValue);
+                if (registryKey != null)
+                {
+                    registryKey.SetValue(sValueName, sValue);
+                }
             }
         }
 
@@ -183,11 +193,13 @@ namespace AntiSpy.Classes
         /// <param name="bValue"></param>
         public static void CreateFirstStartValue(string registryPath, string sValueName, bool bValue)
         {
-            RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(registryPath);
-            if (registryKey != null)
+            using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(registryPath))
             {
-                // Stored as a DWORD, 1 or 0, so GetBoolValue reads it back as an int.
-                registryKey.SetValue(sValueName, Convert.ToInt32(bValue));
+                if (registryKey != null)
+                {
+                    // Stored as a DWORD, 1 or 0, so GetBoolValue reads it back as an int.
+                    registryKey.SetValue(sValueName, Convert.ToInt32(bValue));
+                }
             }
         }
     }

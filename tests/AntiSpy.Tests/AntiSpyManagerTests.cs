@@ -78,12 +78,14 @@ namespace AntiSpy.Tests
                 var camera = Find(manager, "lang.useCamera");
                 camera.Value = true;
                 Assert.Equal("Allow", registry.Get(true, CameraPath, "Value"));
+                Assert.Equal("Allow", registry.Stored(CameraPath, "Value"));
                 camera.Value = false;
                 Assert.Equal("Deny", registry.Get(true, CameraPath, "Value"));
 
                 var updateSharing = Find(manager, "lang.windowsUpdateSharing");
                 updateSharing.Value = true;
                 Assert.Equal(3, registry.Get(true, DeliveryPath, "SystemSettingsDownloadMode"));
+                Assert.Equal("3", registry.Stored(DeliveryPath, "SystemSettingsDownloadMode"));
                 Assert.Equal(3, registry.Get(false, DeliveryPolicyPath, "DODownloadMode"));
                 updateSharing.Value = false;
                 Assert.Equal(0, registry.Get(true, DeliveryPath, "SystemSettingsDownloadMode"));

@@ -30,6 +30,7 @@ namespace AntiSpy.Tests
 
                 RegistryHelper.CreateFirstStartValue(Codeman.WindowsRegistryKey, "FirstStart", true);
 
+                Assert.Equal("1", registry.Stored(Codeman.WindowsRegistryKey, "FirstStart"));
                 Assert.Equal(1, RegistryHelper.GetBoolValue(Codeman.WindowsRegistryKey, "FirstStart", false, true));
             }
         }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Microsoft.Win32;
 using Xunit;
 
@@ -52,6 +55,20 @@ namespace AntiSpy.Tests
         public object Get(bool isHkcu, string path, string valueName)
         {
             return Hive(isHkcu).OpenSubKey(path).GetValue(valueName);
+        }
+
+        /// <summary>
+        /// The value as Mono's HKCU store on disk holds it, or null: Mono writes a key's values
+        /// there when the key is closed, so a key left open keeps a new value in memory only.
+        /// </summary>
+        public string Stored(string path, string valueName)
+        {
+            var file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "registry", "CurrentUser",
+                path.ToLower().Replace('\\', Path.DirectorySeparatorChar), "values.xml");
+            if (!File.Exists(file))
+                return null;
+            var value = XDocument.Load(file).Root.Elements("value").FirstOrDefault(element => (string)element.Attribute("name") == valueName);
+            return value == null ? null : value.Value;
         }
 
         public void Dispose()
