@@ -32,10 +32,9 @@ namespace AntiSpy
             this.ContentRendered += MainWindow_ContentRendered;
 
             // Prüfen, ob W10 / wenn nicht meldung ausgeben. App mit ein Variable schließen
-            var osInfo = Environment.OSVersion;
             // Under an application manifest without Windows 10 support, OSVersion can report a
             // lower major version.
-            if (osInfo.Version.Major < 10)
+            if (Environment.OSVersion.Version.Major < 10)
             {
                 MessageBox.Show(LanguageManager.GetValueFromKey("lang.onlySupportWin10.message"),
                     LanguageManager.GetValueFromKey("lang.onlySupportWin10.caption"),
@@ -55,16 +54,16 @@ namespace AntiSpy
                 spyManager = new AntiSpyManager();
                 this.DataContext = spyManager;
 
-                var aba = ((App)App.Current).BottomAd;
-                if (aba != null)
+                var bottomAd = ((App)App.Current).BottomAd;
+                if (bottomAd != null)
                 {
-                    this.AshBanner.Source = aba.BottomImage;
+                    this.AshBanner.Source = bottomAd.BottomImage;
                     // Widens the window to the banner plus the 4-pixel margin on each side, e.g. a
                     // 592-wide banner gives 600.
                     this.Width = this.AshBanner.Source.Width + (4 * 2);
-                    this.BottomAdStackPanel.Margin = new Thickness(aba.PanelOffsetLeft, 0, aba.PanelOffsetRight, 0);
+                    this.BottomAdStackPanel.Margin = new Thickness(bottomAd.PanelOffsetLeft, 0, bottomAd.PanelOffsetRight, 0);
                     this.BottomAdTextLabel.Content = LanguageManager.GetValueFromKey("lang.bottomad.text");
-                    this.BottomAdApplicationLabel.Content = aba.BottomProgrammName;
+                    this.BottomAdApplicationLabel.Content = bottomAd.BottomProgrammName;
                 }
                 else
                 {
@@ -169,7 +168,7 @@ namespace AntiSpy
         /// <summary>
         /// Confirms the chosen bulk action, applies it, then shows the closing overlay.
         /// </summary>
-        private void ActionPupop_SelectionChanged(Actions action)
+        private void ActionPopup_SelectionChanged(Actions action)
         {
             bool bConfirmResult = false;
 
@@ -220,7 +219,7 @@ namespace AntiSpy
 
             Label label;
             label = new Label { Content = LanguageManager.GetValueFromKey("lang.actionRecommend"), Style = this.Resources["PopupLabelStyle"] as Style };
-            label.MouseLeftButtonUp += Recomment_MouseLeftButtonUp;
+            label.MouseLeftButtonUp += Recommend_MouseLeftButtonUp;
             this.ActionPanel.Children.Add(label);
 
             label = new Label { Content = LanguageManager.GetValueFromKey("lang.actionDeselect"), Style = this.Resources["PopupLabelStyle"] as Style };
@@ -308,22 +307,22 @@ namespace AntiSpy
             Process.Start(url);
         }
 
-        private void Recomment_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void Recommend_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             closePopUp();
-            ActionPupop_SelectionChanged(Actions.Recommend);
+            ActionPopup_SelectionChanged(Actions.Recommend);
         }
 
         private void DeselectAll_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             closePopUp();
-            ActionPupop_SelectionChanged(Actions.DeleteAll);
+            ActionPopup_SelectionChanged(Actions.DeleteAll);
         }
 
         private void DefaultSettings_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             closePopUp();
-            ActionPupop_SelectionChanged(Actions.DefaultSettings);
+            ActionPopup_SelectionChanged(Actions.DefaultSettings);
         }
         /// <summary>
         /// The icon toggles the popup and swaps its open/closed image to match.
@@ -347,7 +346,7 @@ namespace AntiSpy
             this.ActionImage.Source = this.Resources["ActionImageIsClose"] as BitmapImage;
         }
 
-        private void Twitter_MouseLeftButtomUp(object sender, MouseButtonEventArgs e)
+        private void Twitter_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var url = string.Empty;
             if (LanguageManager.GetLanguage().ToLower().Equals("de-de"))
@@ -362,7 +361,7 @@ namespace AntiSpy
                 Process.Start(url);
         }
 
-        private void Facebook_MouseLeftButtomUp(object sender, MouseButtonEventArgs e)
+        private void Facebook_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var url = string.Empty;
             if (LanguageManager.GetLanguage().ToLower().Equals("de-de"))
