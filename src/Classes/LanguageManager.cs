@@ -43,13 +43,13 @@ namespace AntiSpy.Classes
 
             string resourceName = "AntiSpy.Resources.Strings.";
             string sLanguage = m_sLanguage;
-            string[] subDirs = Assembly.GetExecutingAssembly().GetManifestResourceNames();
+            string[] resourceNames = Assembly.GetExecutingAssembly().GetManifestResourceNames();
             // An unknown language falls back to en-US; with neither resource embedded the table
             // stays empty.
-            if (!subDirs.Contains(resourceName + m_sLanguage + ".resources"))
+            if (!resourceNames.Contains(resourceName + m_sLanguage + ".resources"))
             {
                 sLanguage = "en-US";
-                if (!subDirs.Contains(resourceName + "en-US" + ".resources"))
+                if (!resourceNames.Contains(resourceName + "en-US" + ".resources"))
                     return;
             }
             var rm = new ResourceManager(resourceName + sLanguage, Assembly.GetExecutingAssembly());
