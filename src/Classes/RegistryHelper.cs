@@ -14,7 +14,7 @@ namespace AntiSpy.Classes
         /// </summary>
         /// <param name="registryPath"></param>
         /// <param name="bDefaultValue"></param>
-        /// <param name="bisHkcu"></param>
+        /// <param name="bIsHkcu"></param>
         /// <returns>
         /// True - value (1) is true
         /// False - value (0) is false
@@ -87,16 +87,16 @@ namespace AntiSpy.Classes
         /// </summary>
         /// <param name="registryPath"></param>
         /// <param name="bDefaultValue"></param>
-        /// <param name="bisHkcu"></param>
+        /// <param name="bIsHkcu"></param>
         /// <returns>
         /// Allow (true) is set as the value
         /// Deny (false) is set as the value
         /// </returns>
-        public static string GetDenyAllowValue(string registryPath, string sValueName, bool bDefaultValue, bool bisHkcu)
+        public static string GetDenyAllowValue(string registryPath, string sValueName, bool bDefaultValue, bool bIsHkcu)
         {
             try
             {
-                using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bisHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
+                using (RegistryKey registryBaseKey = RegistryKey.OpenBaseKey(bIsHkcu ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry64))
                 using (RegistryKey registrySoftwareKey = registryBaseKey.OpenSubKey(registryPath))
                 {
                     var sDefault = bDefaultValue ? "Allow" : "Deny";
@@ -123,7 +123,7 @@ namespace AntiSpy.Classes
         /// </summary>
         /// <param name="registryPath"></param>
         /// <param name="nValue"></param>
-        /// <param name="bisHkcu"></param>
+        /// <param name="bIsHkcu"></param>
         public static void SetBoolValue(string registryPath, string sValueName, int nValue, bool bIsHkcu)
         {
             // CreateSubKey opens or creates the path with write access; on HKLM this needs
@@ -149,7 +149,7 @@ namespace AntiSpy.Classes
         /// </summary>
         /// <param name="registryPath"></param>
         /// <param name="bValue"></param>
-        /// <param name="bisHkcu"></param>
+        /// <param name="bIsHkcu"></param>
         public static void SetDenyAllowValue(string registryPath, string sValueName, bool bValue, bool bIsHkcu)
         {
             var sValue = bValue ? "Allow" : "Deny";
