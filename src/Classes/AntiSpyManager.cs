@@ -41,7 +41,7 @@ namespace AntiSpy.Classes
         /// </summary>
         private void CreateAntiSpyList()
         {
-            // This key and value name appear again at line 225, under the advertising header with
+            // This key and value name appear again below, under the advertising header with
             // a different last argument. Both entries may be listed at once, in different
             // categories.
             AddToList(m_antiSpyList,
@@ -131,7 +131,7 @@ namespace AntiSpy.Classes
 
             // Both children use the same key and value name with empty labels, and differ only in
             // the last boolean. The same key and value name also appear in the speech and typing
-            // group at line 231.
+            // group below.
             items = new List<IAntiSpyItem>();
             AddToList(items,
                 new AntiSpyIntItem("",
@@ -564,7 +564,7 @@ namespace AntiSpy.Classes
                     LanguageManager.GetValueFromKey("lang.taskAccess"), items, false,
                     LanguageManager.GetValueFromKey("lang.headerGeneral"))));
 
-            // This GUID also appears on the per-app contacts entries at lines 262 to 272. This
+            // This GUID also appears on the per-app contacts entries above. This
             // pair covers the Global key for the same capability.
             items = new List<IAntiSpyItem>();
             AddToList(items, new AntiSpyDenyAllowItem("1",
